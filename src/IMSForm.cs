@@ -50,6 +50,13 @@ namespace IMS
             _callCenterLinesForm = null;
             _userSettings = new AdminLib.Users.Forms.UserSettingsForm();
             _verificationForm = new IMSCore.Tasks.Forms.VerificationForm();
+            _appCommunicationHost = new System.ServiceModel.ServiceHost(typeof(AppCommunicationService), new Uri("net.pipe://localhost/" + Environment.UserName));
+            AppointmentDesktop = new IMSCore.Appointments.Controls.AppointmentDesktopControl { Parent = mainPanelControl, Dock = DockStyle.Fill, Visible = false };
+            appointmentFilterControl1.Scheduler = AppointmentDesktop;
+            ApplyUserRights();
+            OpenProxies();
+            RegisterForRefreshes();
+            OpenAppCommunicationHost();
 
             System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.High;
         }
@@ -593,7 +600,7 @@ namespace IMS
                 _appCommunicationHost.Abort();
             }
 
-            if (_appCommunicationHost2.State == System.ServiceModel.CommunicationState.Opened)
+            if (_appCommunicationHost2?.State == System.ServiceModel.CommunicationState.Opened)
             {
                 _appCommunicationHost2.Close();
                 _appCommunicationHost2.Abort();

@@ -1,0 +1,78 @@
+// Shared by the tests: a fresh database for each test, signed in as the administrator, and a
+// watcher that answers the dialogs and message boxes that the code under test shows.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IMS.Tests
+{
+    public abstract class DbTest
+    {
+        public static readonly Guid AdminUID = new Guid("5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001");
+        const string Server = "Host=127.0.0.1;Port=5433;Username=postgres;";
+
+        protected DbTest()
+        {
+            NpgsqlConnection.ClearAllPools();
+            using (var connection = new NpgsqlConnection(Server + "Database=postgres"))
+            {
+                connection.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS ims_test WITH (FORCE); CREATE DATABASE ims_test", connection).ExecuteNonQuery();
+            }
+            Proxies.DataService.ConnectionString = Server + "Database=ims_test";
+            Proxies.ProxyManager.RefreshAllConnections();
+            Db.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IMS.sql")));
+            SignIn("admin");
+        }
+
+        protected static Proxies.ThickDataService Db => Proxies.ProxyManager.ThickDataServiceProxy;
+
+        protected static Entities.User SignIn(string loginName)
+        {
+            SystemShared.SystemGlobals.User = Proxies.ProxyManager.ThinDataServiceProxy.GetUser(loginName);
+            SystemShared.SystemGlobals.ApplicationUID = Guid.NewGuid();
+            return SystemShared.SystemGlobals.User;
+        }
+    }
+
+    /// <summary>While alive, closes each form that opens (a message box, a dialog) after
+    /// handing it to Answer, and keeps the text that it showed.</summary>
+    public sealed class DialogWatcher : IDisposable
+    {
+        private readonly Timer _timer = new Timer { Interval = 200 };
+        private readonly HashSet<Form> _known;
+        public readonly List<string> Texts = new List<string>();
+        public Func<Form, DialogResult> Answer = f => DialogResult.OK;
+
+        public DialogWatcher()
+        {
+            _known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            _timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !_known.Contains(f)).ToList())
+                {
+                    _known.Add(form);
+                    Texts.Add(form.Text + ": " + string.Join(" ", AllControls(form).Select(c => c.Text)));
+                    var result = Answer(form);
+                    if (result != DialogResult.None)
+                    {
+                        form.DialogResult = result;
+                        form.Close();
+                    }
+                }
+            };
+            _timer.Start();
+        }
+
+        public static IEnumerable<Control> AllControls(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+
+        public void Dispose() => _timer.Dispose();
+    }
+}
