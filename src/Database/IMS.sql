@@ -66,6 +66,67 @@ CREATE TABLE messages (
     created timestamp NOT NULL DEFAULT now()
 );
 
+-- The agency's book: agencies, producers, carriers, lines, customers and their policies.
+CREATE TABLE agencies (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    phone text
+);
+
+CREATE TABLE producers (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    email text,
+    agencyuid uuid REFERENCES agencies
+);
+
+CREATE TABLE carriers (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    phone text
+);
+
+CREATE TABLE writingcompanies (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    carrieruid uuid REFERENCES carriers
+);
+
+CREATE TABLE lines (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL
+);
+
+CREATE TABLE customers (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    phone text,
+    email text,
+    address text,
+    city text,
+    state text,
+    zip text,
+    isprospect boolean NOT NULL DEFAULT false,
+    agencyuid uuid REFERENCES agencies,
+    produceruid uuid REFERENCES producers,
+    created timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE policies (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    customeruid uuid NOT NULL REFERENCES customers,
+    policynumber text,
+    carrieruid uuid REFERENCES carriers,
+    lineuid uuid REFERENCES lines,
+    produceruid uuid REFERENCES producers,
+    agencyuid uuid REFERENCES agencies,
+    effectivedate date,
+    expirationdate date,
+    premium numeric(12, 2),
+    isquoted boolean
+);
+
 INSERT INTO generalsettings (passwordfrequency, maxusercount, allowcallcenter) VALUES (90, 10, true);
 INSERT INTO profiles VALUES ('0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Administrator', true, true, true, true, true, true, true, true, true);
 INSERT INTO users (uid, loginname, displayname, password, profileuid, imagepaths) VALUES

@@ -16,6 +16,7 @@ namespace IMS.Tests
     {
         public static readonly Guid AdminUID = new Guid("5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001");
         const string Server = "Host=127.0.0.1;Port=5433;Username=postgres;";
+        static readonly string Name = Environment.GetEnvironmentVariable("IMS_TEST_DB") ?? "ims_test";
 
         protected DbTest()
         {
@@ -23,9 +24,9 @@ namespace IMS.Tests
             using (var connection = new NpgsqlConnection(Server + "Database=postgres"))
             {
                 connection.Open();
-                new NpgsqlCommand("DROP DATABASE IF EXISTS ims_test WITH (FORCE); CREATE DATABASE ims_test", connection).ExecuteNonQuery();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS " + Name + " WITH (FORCE); CREATE DATABASE " + Name, connection).ExecuteNonQuery();
             }
-            Proxies.DataService.ConnectionString = Server + "Database=ims_test";
+            Proxies.DataService.ConnectionString = Server + "Database=" + Name;
             Proxies.ProxyManager.RefreshAllConnections();
             Db.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IMS.sql")));
             SignIn("admin");
