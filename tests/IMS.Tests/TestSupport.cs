@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Npgsql;
 using Xunit;
@@ -56,10 +57,12 @@ namespace IMS.Tests
             _known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             _timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !_known.Contains(f)).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !_known.Contains(f) && !(f is IMSForm)).ToList())
                 {
                     _known.Add(form);
-                    Texts.Add(form.Text + ": " + string.Join(" ", AllControls(form).Select(c => c.Text)));
+                    Texts.Add(form.Text + ": " + string.Join(" ", AllControls(form).Select(c => c.Text)
+                        .Concat(form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form)))));
                     var result = Answer(form);
                     if (result != DialogResult.None)
                     {
