@@ -1,0 +1,12 @@
+/*
+ * The Nextiva cloud phone client (vendor code NXTVA).
+ */
+namespace CloudPhoneSystems.Classes
+{
+    public class NextivaAPI : CloudPhoneAPI
+    {
+        public NextivaAPI() : base("Nextiva")
+        {
+        }
+    }
+}
