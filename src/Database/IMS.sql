@@ -132,3 +132,39 @@ INSERT INTO profiles VALUES ('0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Administra
 INSERT INTO users (uid, loginname, displayname, password, profileuid, imagepaths) VALUES
     ('5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001', 'admin', 'Administrator', 'Admin#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/admin'),
     ('7e1c3b0a-5d2f-4c61-9a8e-0f3b2d4c5e6f', 'support', 'IMS Support', 'Support#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/support');
+
+-- Dashboard: the user's appointments, the agency's partners, claims and policy alerts.
+CREATE TABLE appointments (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    useruid uuid NOT NULL,
+    subject text NOT NULL,
+    location text,
+    starttime timestamp NOT NULL,
+    endtime timestamp NOT NULL
+);
+
+CREATE TABLE partners (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    contact text,
+    phone text,
+    website text
+);
+
+CREATE TABLE claims (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    claimnumber text NOT NULL,
+    policyuid uuid REFERENCES policies,
+    description text,
+    assigneduseruid uuid REFERENCES users
+);
+
+-- An alert about a policy (type e.g. Accident, Claim); linktype says how it was linked (ACTNT, CLAIM).
+CREATE TABLE policyalerts (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    type text NOT NULL,
+    description text NOT NULL,
+    policyuid uuid REFERENCES policies,
+    linktype text,
+    created timestamp NOT NULL DEFAULT now()
+);

@@ -14,7 +14,7 @@ namespace IMS.Tests
             using (var form = new IMSForm())
             {
                 SystemShared.SystemGlobals.MainForm = form;
-                using (new DialogWatcher())
+                using (new DialogWatcher { Answer = f => f == form ? DialogResult.None : DialogResult.OK })
                 {
                     form.Show();
                     Application.DoEvents();

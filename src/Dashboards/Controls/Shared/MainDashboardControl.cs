@@ -1,0 +1,38 @@
+/*
+ * The Dashboard pane: the start screen of summary panes, each shown again whenever the pane
+ * becomes visible and refreshed by the dashboard timer.
+ */
+using DevExpress.XtraEditors;
+using IMS.Controls;
+using System;
+using System.Windows.Forms;
+
+namespace Dashboards.Controls.Shared
+{
+    public class MainDashboardControl : XtraUserControl
+    {
+        private readonly StartScreenControl _startScreen = new StartScreenControl { Dock = DockStyle.Fill };
+
+        public MainDashboardControl()
+        {
+            Controls.Add(_startScreen);
+            foreach (var pane in _startScreen.Panes)
+                Classes.DashboardMethods.Register(pane);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+                foreach (var pane in _startScreen.Panes)
+                    pane.ShowModule(null);
+        }
+
+        /// <summary>Minimizes the windows that summary panes were opened in.</summary>
+        public void MinimizeAllOpenDashboards()
+        {
+            foreach (var form in _startScreen.Windows)
+                form.WindowState = FormWindowState.Minimized;
+        }
+    }
+}
