@@ -140,5 +140,39 @@ CREATE TABLE notes (
     useruid uuid NOT NULL REFERENCES users,
     phone text,
     text text NOT NULL,
+
+-- Dashboard: the user's appointments, the agency's partners, claims and policy alerts.
+CREATE TABLE appointments (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    useruid uuid NOT NULL,
+    subject text NOT NULL,
+    location text,
+    starttime timestamp NOT NULL,
+    endtime timestamp NOT NULL
+);
+
+CREATE TABLE partners (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    contact text,
+    phone text,
+    website text
+);
+
+CREATE TABLE claims (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    claimnumber text NOT NULL,
+    policyuid uuid REFERENCES policies,
+    description text,
+    assigneduseruid uuid REFERENCES users
+);
+
+-- An alert about a policy (type e.g. Accident, Claim); linktype says how it was linked (ACTNT, CLAIM).
+CREATE TABLE policyalerts (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    type text NOT NULL,
+    description text NOT NULL,
+    policyuid uuid REFERENCES policies,
+    linktype text,
     created timestamp NOT NULL DEFAULT now()
 );
