@@ -132,3 +132,55 @@ INSERT INTO profiles VALUES ('0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Administra
 INSERT INTO users (uid, loginname, displayname, password, profileuid, imagepaths) VALUES
     ('5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001', 'admin', 'Administrator', 'Admin#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/admin'),
     ('7e1c3b0a-5d2f-4c61-9a8e-0f3b2d4c5e6f', 'support', 'IMS Support', 'Support#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/support');
+
+-- Customers, agency records, appointments, reports, commissions and AL3 downloads
+CREATE TABLE agencyrecords (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    category text,
+    phone text,
+    email text,
+    address text,
+    notes text
+);
+
+-- (appointments: defined by the dashboard section)
+CREATE TABLE IF NOT EXISTS appointments (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    useruid uuid NOT NULL,
+    subject text NOT NULL,
+    location text,
+    starttime timestamp NOT NULL,
+    endtime timestamp NOT NULL
+);
+
+CREATE TABLE reports (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    sql text NOT NULL
+);
+
+CREATE TABLE commissions (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    policyuid uuid REFERENCES policies,
+    produceruid uuid REFERENCES producers,
+    statementdate date NOT NULL DEFAULT current_date,
+    premium numeric(12, 2),
+    rate numeric(5, 2),
+    amount numeric(12, 2) NOT NULL
+);
+
+CREATE TABLE al3transactions (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    downloaded timestamp NOT NULL DEFAULT now(),
+    transactiontype text NOT NULL,
+    carrier text,
+    policynumber text,
+    customername text,
+    effectivedate date
+);
+
+INSERT INTO reports (name, sql) VALUES
+    ('Customers and prospects', $$SELECT name AS "Name", phone AS "Phone", email AS "E-mail", CASE WHEN isprospect THEN 'Prospect' ELSE 'Customer' END AS "Type" FROM customers ORDER BY name$$),
+    ('Policies expiring in 60 days', $$SELECT p.expirationdate AS "Expires", c.name AS "Customer", p.policynumber AS "Policy", ca.name AS "Carrier", l.name AS "Line", p.premium AS "Premium" FROM policies p JOIN customers c ON c.uid = p.customeruid LEFT JOIN carriers ca ON ca.uid = p.carrieruid LEFT JOIN lines l ON l.uid = p.lineuid WHERE NOT coalesce(p.isquoted, false) AND p.expirationdate BETWEEN current_date AND current_date + 60 ORDER BY p.expirationdate$$),
+    ('Open quotes', $$SELECT c.name AS "Customer", l.name AS "Line", ca.name AS "Carrier", p.premium AS "Premium" FROM policies p JOIN customers c ON c.uid = p.customeruid LEFT JOIN carriers ca ON ca.uid = p.carrieruid LEFT JOIN lines l ON l.uid = p.lineuid WHERE p.isquoted ORDER BY c.name$$);
