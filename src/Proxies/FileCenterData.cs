@@ -1,0 +1,37 @@
+/*
+ * The File Center's reads and writes: documents of customers, batches of users and attachments,
+ * each holding its file's bytes.
+ */
+using System;
+using System.Data;
+
+namespace Proxies
+{
+    public partial class ThinDataService
+    {
+        public DataTable GetCustomerList()
+        {
+            return ExecuteSQL("SELECT uid, name FROM customers ORDER BY name");
+        }
+    }
+
+    public partial class ThickDataService
+    {
+        public Guid AddDocument(Guid customerUID, string description, string fileName, byte[] data)
+        {
+            return (Guid)Scalar("INSERT INTO documents (customeruid, description, filename, data) VALUES (@p0, @p1, @p2, @p3) RETURNING uid",
+                customerUID, description, fileName, data);
+        }
+
+        public Guid AddBatch(Guid userUID, string fileName, byte[] data)
+        {
+            return (Guid)Scalar("INSERT INTO batches (useruid, filename, data) VALUES (@p0, @p1, @p2) RETURNING uid", userUID, fileName, data);
+        }
+
+        public Guid AddAttachment(Guid entityUID, Guid documentUID, string fileName, byte[] data)
+        {
+            return (Guid)Scalar("INSERT INTO attachments (entityuid, documentuid, filename, data) VALUES (@p0, @p1, @p2, @p3) RETURNING uid",
+                entityUID, documentUID, fileName, data);
+        }
+    }
+}
