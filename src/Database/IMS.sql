@@ -220,3 +220,30 @@ INSERT INTO reports (name, sql) VALUES
     ('Customers and prospects', $$SELECT name AS "Name", phone AS "Phone", email AS "E-mail", CASE WHEN isprospect THEN 'Prospect' ELSE 'Customer' END AS "Type" FROM customers ORDER BY name$$),
     ('Policies expiring in 60 days', $$SELECT p.expirationdate AS "Expires", c.name AS "Customer", p.policynumber AS "Policy", ca.name AS "Carrier", l.name AS "Line", p.premium AS "Premium" FROM policies p JOIN customers c ON c.uid = p.customeruid LEFT JOIN carriers ca ON ca.uid = p.carrieruid LEFT JOIN lines l ON l.uid = p.lineuid WHERE NOT coalesce(p.isquoted, false) AND p.expirationdate BETWEEN current_date AND current_date + 60 ORDER BY p.expirationdate$$),
     ('Open quotes', $$SELECT c.name AS "Customer", l.name AS "Line", ca.name AS "Carrier", p.premium AS "Premium" FROM policies p JOIN customers c ON c.uid = p.customeruid LEFT JOIN carriers ca ON ca.uid = p.carrieruid LEFT JOIN lines l ON l.uid = p.lineuid WHERE p.isquoted ORDER BY c.name$$);
+
+-- FileCenter: files sent to IMS, each row holding the file's bytes.
+CREATE TABLE documents (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    customeruid uuid NOT NULL REFERENCES customers,
+    description text,
+    filename text NOT NULL,
+    data bytea NOT NULL,
+    created timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE batches (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    useruid uuid NOT NULL REFERENCES users,
+    filename text NOT NULL,
+    data bytea NOT NULL,
+    created timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE attachments (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    entityuid uuid NOT NULL,
+    documentuid uuid NOT NULL,
+    filename text NOT NULL,
+    data bytea NOT NULL,
+    created timestamp NOT NULL DEFAULT now()
+);

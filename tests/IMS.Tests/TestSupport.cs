@@ -16,7 +16,7 @@ namespace IMS.Tests
     public abstract class DbTest
     {
         public static readonly Guid AdminUID = new Guid("5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001");
-        const string Server = "Host=127.0.0.1;Port=5433;Username=postgres;";
+        const string Server = "Host=127.0.0.1;Port=5433;Username=postgres;Enlist=false;";
         static readonly string Name = Environment.GetEnvironmentVariable("IMS_TEST_DB") ?? "ims_test";
 
         protected DbTest()
