@@ -25,6 +25,7 @@ namespace IMSCore.Core.Shared
         {
             if (_clientUID != applicationUID)
             {
+                UnRegisterAllClients();
                 _clientUID = applicationUID;
                 var user = SystemShared.SystemGlobals.User;
                 ProxyManager.ThickDataServiceProxy.Execute(
@@ -56,10 +57,13 @@ namespace IMSCore.Core.Shared
             SendMessage("Main", "Logout");
         }
 
+        /// <summary>Stops polling and forgets the handlers; the next RegisterClient signs in afresh.</summary>
         public void UnRegisterAllClients()
         {
-            _timer?.Stop();
+            _timer?.Dispose();
+            _timer = null;
             _handlers.Clear();
+            _clientUID = Guid.Empty;
         }
 
         /// <summary>Delivers the messages that other clients sent since the last poll.</summary>
