@@ -247,3 +247,17 @@ CREATE TABLE attachments (
     data bytea NOT NULL,
     created timestamp NOT NULL DEFAULT now()
 );
+
+-- Messaging
+-- The merge templates that Edit Templates edits, and the call center's phone lines.
+CREATE TABLE templates (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    body text NOT NULL DEFAULT ''
+);
+
+CREATE TABLE callcenterlines (
+    line text PRIMARY KEY,
+    status text NOT NULL DEFAULT 'Idle',
+    caller text
+);
