@@ -21,6 +21,11 @@ namespace IMS.Tests
 
         protected DbTest()
         {
+            foreach (var form in CustomControls.FMCForm.OpenForms.ToList())
+                form.Close();
+            CustomControls.FMCForm.OpenForms.Clear();
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
             NpgsqlConnection.ClearAllPools();
             using (var connection = new NpgsqlConnection(Server + "Database=postgres"))
             {
@@ -29,7 +34,7 @@ namespace IMS.Tests
             }
             Proxies.DataService.ConnectionString = Server + "Database=" + Name;
             Proxies.ProxyManager.RefreshAllConnections();
-            Db.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IMS.sql")));
+            Db.Execute(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(DbTest).Assembly.Location), "IMS.sql")));
             SignIn("admin");
         }
 
