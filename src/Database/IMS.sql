@@ -132,3 +132,89 @@ INSERT INTO profiles VALUES ('0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Administra
 INSERT INTO users (uid, loginname, displayname, password, profileuid, imagepaths) VALUES
     ('5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001', 'admin', 'Administrator', 'Admin#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/admin'),
     ('7e1c3b0a-5d2f-4c61-9a8e-0f3b2d4c5e6f', 'support', 'IMS Support', 'Support#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/support');
+
+-- Admin: the lists that the admin desktops edit.
+CREATE TABLE accounts (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL,
+    description text
+);
+
+CREATE TABLE actions (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    description text
+);
+
+CREATE TABLE activecampaignsettings (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    apiurl text,
+    apikey text,
+    listname text
+);
+
+CREATE TABLE additionalfieldnames (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    fieldnumber int NOT NULL,
+    name text NOT NULL
+);
+
+CREATE TABLE adjustors (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    company text,
+    phone text,
+    email text
+);
+
+CREATE TABLE attachmenttypes (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL
+);
+
+CREATE TABLE categories (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL
+);
+
+CREATE TABLE csrs (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    email text,
+    phone text
+);
+
+CREATE TABLE emailhosts (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    host text,
+    port int,
+    usessl boolean NOT NULL DEFAULT false
+);
+
+CREATE TABLE losstypes (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL
+);
+
+CREATE TABLE memos (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    subject text NOT NULL,
+    body text,
+    created timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE ralsatia (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL,
+    description text
+);
+
+CREATE TABLE tags (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    color text
+);
