@@ -261,3 +261,89 @@ CREATE TABLE callcenterlines (
     status text NOT NULL DEFAULT 'Idle',
     caller text
 );
+
+-- Admin: the lists that the admin desktops edit.
+CREATE TABLE accounts (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL,
+    description text
+);
+
+CREATE TABLE actions (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    description text
+);
+
+CREATE TABLE activecampaignsettings (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    apiurl text,
+    apikey text,
+    listname text
+);
+
+CREATE TABLE additionalfieldnames (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    fieldnumber int NOT NULL,
+    name text NOT NULL
+);
+
+CREATE TABLE adjustors (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    company text,
+    phone text,
+    email text
+);
+
+CREATE TABLE attachmenttypes (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL
+);
+
+CREATE TABLE categories (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL
+);
+
+CREATE TABLE csrs (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    email text,
+    phone text
+);
+
+CREATE TABLE emailhosts (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    host text,
+    port int,
+    usessl boolean NOT NULL DEFAULT false
+);
+
+CREATE TABLE losstypes (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL
+);
+
+CREATE TABLE memos (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    subject text NOT NULL,
+    body text,
+    created timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE ralsatia (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    code text,
+    name text NOT NULL,
+    description text
+);
+
+CREATE TABLE tags (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    name text NOT NULL,
+    color text
+);
