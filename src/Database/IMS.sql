@@ -132,3 +132,13 @@ INSERT INTO profiles VALUES ('0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Administra
 INSERT INTO users (uid, loginname, displayname, password, profileuid, imagepaths) VALUES
     ('5a0d8e33-1c3b-4f7e-8d2a-6b9e0c1d0001', 'admin', 'Administrator', 'Admin#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/admin'),
     ('7e1c3b0a-5d2f-4c61-9a8e-0f3b2d4c5e6f', 'support', 'IMS Support', 'Support#2026', '0d5c7c1e-8f0a-4a53-9a43-2f4b1c9a0001', 'Images/support');
+
+-- Tasks
+CREATE TABLE tasks (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    useruid uuid NOT NULL REFERENCES users,
+    subject text NOT NULL,
+    duedate date,
+    completed boolean NOT NULL DEFAULT false,
+    verified boolean NOT NULL DEFAULT false
+);
