@@ -347,3 +347,13 @@ CREATE TABLE tags (
     name text NOT NULL,
     color text
 );
+
+-- Tasks
+CREATE TABLE tasks (
+    uid uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+    useruid uuid NOT NULL REFERENCES users,
+    subject text NOT NULL,
+    duedate date,
+    completed boolean NOT NULL DEFAULT false,
+    verified boolean NOT NULL DEFAULT false
+);
