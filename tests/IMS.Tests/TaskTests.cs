@@ -137,7 +137,7 @@ namespace IMS.Tests
                 using (var w = new DialogWatcher { Answer = f => answer })
                 {
                     form.Close();
-                    Assert.Equal(new[] { "Items in progress!: Yes No" }, w.Texts);
+                    Assert.Contains("Items in progress!: Yes No You have items in progress. Do you want to finish these items?", Assert.Single(w.Texts));
                 }
                 var navBar = Field<DevExpress.XtraNavBar.NavBarControl>(form, "navBarControl2");
                 Assert.Equal(answer == DialogResult.Yes, form.Visible);
