@@ -181,7 +181,8 @@ namespace DevExpress.XtraNavBar
 				links.Controls.Clear();
 				foreach (var l in shown) links.Controls.Add(l.Label);
 			}
-			ResumeLayout(true);
+			ResumeLayout(false);
+			PerformLayout();
 		}
 
 		protected override void OnLayout(LayoutEventArgs e)
