@@ -22,27 +22,21 @@ namespace IMS.Tests
         public AdminTests() => _watcher = Watch();
         public void Dispose() => _watcher.Dispose();
 
-        // Answers new forms but the main window by _answer, noting what each said.
+        // Answers new forms by _answer, noting what each said.
         DialogWatcher Watch() => new DialogWatcher { Answer = f =>
         {
-            if (f is IMSForm)
-                return DialogResult.None;
             _said.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", Hidden)?.GetValue(f));
             return _answer(f);
         } };
 
-        static T Get<T>(object owner, string field) => (T)owner.GetType().GetField(field, Hidden).GetValue(owner);
-        static string Caption(IMSForm form) => Get<NavBarGroup>(form, "adminNavBarGroup").Caption;
-        static T Find<T>(Control root, string name = null) where T : Control => DialogWatcher.AllControls(root).OfType<T>().First(c => name == null || c.Name == name);
+        static string Caption(IMSForm form) => Field<NavBarGroup>(form, "adminNavBarGroup").Caption;
         static void Press(Control root, string button) => Find<Button>(root, button).PerformClick();
-        static void Click(IMSForm form, string item) => Get<NavBarItem>(form, item).PerformClick();
+        static void Click(IMSForm form, string item) => Field<NavBarItem>(form, item).PerformClick();
 
-        static IMSForm Open()
+        IMSForm Open()
         {
-            var form = new IMSForm();
-            form.Show();
-            Application.DoEvents();
-            Get<NavBarControl>(form, "navBarControl1").ActiveGroup = Get<NavBarGroup>(form, "adminNavBarGroup");
+            var form = ShowMainWindow(_watcher);
+            Field<NavBarControl>(form, "navBarControl1").ActiveGroup = Field<NavBarGroup>(form, "adminNavBarGroup");
             return form;
         }
 
@@ -64,7 +58,7 @@ namespace IMS.Tests
         public void AdminItemsEditTablesAndSettings()
         {
             var form = Open();
-            foreach (var item in Get<NavBarGroup>(form, "adminNavBarGroup").ItemLinks.Select(l => l.Item).Where(i => i.Caption != "Import from Excel"))
+            foreach (var item in Field<NavBarGroup>(form, "adminNavBarGroup").ItemLinks.Select(l => l.Item).Where(i => i.Caption != "Import from Excel"))
             {
                 item.PerformClick();
                 Assert.Equal("Admin - " + item.Caption, Caption(form));

@@ -2,7 +2,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
 using Xunit;
@@ -14,9 +13,6 @@ namespace IMS.Tests
         const string Title = "IMS 4  - User: Administrator";
         const string Url = "http://127.0.0.1:5487/";
 
-        private static object Field(object form, string name) =>
-            typeof(IMSForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-
         /// <summary>Shows IMS for the administrator with these cloud phone settings and chooses Call Center.</summary>
         private static IMSForm OpenCallCenter(string vendor, string login, string password)
         {
@@ -27,14 +23,8 @@ namespace IMS.Tests
             user.CloudPhoneLogin = login;
             user.CloudPhonePassword = password;
             user.CloudPhoneExtension = "101";
-            var form = new IMSForm();
-            SystemShared.SystemGlobals.MainForm = form;
-            using (new DialogWatcher { Answer = f => f == form ? DialogResult.None : DialogResult.OK })
-            {
-                form.Show();
-                Application.DoEvents();
-            }
-            ((NavBarControl)Field(form, "navBarControl2")).ActiveGroup = (NavBarGroup)Field(form, "callCenterNavBarGroup");
+            var form = ShowMainWindow();
+            Field<NavBarControl>(form, "navBarControl2").ActiveGroup = Field<NavBarGroup>(form, "callCenterNavBarGroup");
             return form;
         }
 
@@ -50,7 +40,7 @@ namespace IMS.Tests
             using (var form = OpenCallCenter(vendor, Guid.NewGuid().ToString(), "secret"))
             {
                 Assert.Equal(Title + "   [Logged in to Cloud Phone System]", form.Text);
-                ((NavBarControl)Field(form, "navBarControl2")).ActiveGroup = (NavBarGroup)Field(form, "tasksNavBarGroup");
+                Field<NavBarControl>(form, "navBarControl2").ActiveGroup = Field<NavBarGroup>(form, "tasksNavBarGroup");
                 Assert.Equal(Title + "   [Logged in to Cloud Phone System]", form.Text);
                 form.Close();
             }

@@ -1,7 +1,6 @@
 // Issue 5's panes through the main window: records, scheduler, reports, commissions, AL3, quotes.
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
 using Xunit;
@@ -13,32 +12,19 @@ namespace IMS.Tests
     {
         static readonly Guid JaneUID = Guid.NewGuid();
 
-        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        static T Get<T>(object o, string name) =>
-            (T)(o.GetType().GetField(name, Private)?.GetValue(o) ?? o.GetType().GetProperty(name, Private).GetValue(o));
-
-        static Control Part(IMSForm form, string name) => Get<Control>(form, name);
-
-        static T Find<T>(Control parent, string name = null) where T : Control =>
-            AllControls(parent).OfType<T>().Single(c => name == null || c.Name == name);
+        static Control Part(IMSForm form, string name) => Field<Control>(form, name);
 
         static DataGridViewRow[] Rows(Control pane) => Find<DataGridView>(pane).Rows.Cast<DataGridViewRow>().ToArray();
 
         static CustomControls.FMCForm LastForm => Application.OpenForms.OfType<CustomControls.FMCForm>().Last();
 
         static void Activate(IMSForm form, string group) =>
-            Get<NavBarControl>(form, "navBarControl1").ActiveGroup = Get<NavBarGroup>(form, group);
+            Field<NavBarControl>(form, "navBarControl1").ActiveGroup = Field<NavBarGroup>(form, group);
 
         static void WithMainForm(Action<IMSForm> test)
         {
-            using (var form = new IMSForm())
+            using (var form = ShowMainWindow())
             {
-                using (new DialogWatcher { Answer = f => f == form ? DialogResult.None : DialogResult.OK })
-                {
-                    form.Show();
-                    Application.DoEvents();
-                }
                 test(form);
                 using (new DialogWatcher())
                     form.Close();
@@ -86,7 +72,7 @@ namespace IMS.Tests
             WithMainForm(form =>
             {
                 Activate(form, "schedulerNavBarGroup");
-                var desktop = Get<IMSCore.Appointments.Controls.AppointmentDesktopControl>(form, "AppointmentDesktop");
+                var desktop = Field<IMSCore.Appointments.Controls.AppointmentDesktopControl>(form, "AppointmentDesktop");
                 Assert.Single(Rows(desktop));
                 Activate(form, "customersNavBarGroup");
                 AddAppointment("Lunch", DateTime.Today.AddHours(12));
@@ -159,7 +145,7 @@ namespace IMS.Tests
             Db.Execute("INSERT INTO customers" + Records + " INSERT INTO lines (name) VALUES ('Auto'); INSERT INTO carriers (name) VALUES ('Acme')", JaneUID, Guid.NewGuid());
             WithMainForm(form =>
             {
-                var quickQuote = Get<NavBarItem>(form, "quickQuoteNavBarItem");
+                var quickQuote = Field<NavBarItem>(form, "quickQuoteNavBarItem");
                 quickQuote.PerformClick();
                 var quote = LastForm;
                 Find<ComboBox>(quote, "customerComboBox").SelectedIndex = 1;

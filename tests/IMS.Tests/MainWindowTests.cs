@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
 using Xunit;
@@ -12,21 +11,6 @@ namespace IMS.Tests
 {
     public class MainWindowTests : DbTest
     {
-        public static T Field<T>(object owner, string name) =>
-            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-
-        public static IMSForm ShowMainWindow(DialogWatcher watcher = null)
-        {
-            var form = new IMSForm();
-            SystemShared.SystemGlobals.MainForm = form;
-            using (watcher == null ? new DialogWatcher() : null)
-            {
-                form.Show();
-                Application.DoEvents();
-            }
-            return form;
-        }
-
         [Fact]
         public void AdministratorStartsOnTheDashboardWithEveryGroupButSupportOnly()
         {

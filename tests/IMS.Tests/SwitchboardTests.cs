@@ -30,32 +30,15 @@ namespace IMS.Tests
             UpdateManager.CloseFromMessage = false;
         }
 
-        private static IMSForm Shown()
-        {
-            var form = new IMSForm();
-            SystemGlobals.MainForm = form;
-            using (new DialogWatcher { Answer = f => f == form ? DialogResult.None : DialogResult.OK })
-            {
-                form.Show();
-                Application.DoEvents();
-            }
-            return form;
-        }
-
-        private static void Choose(IMSForm form, string navBar, string group)
-        {
-            T Field<T>(string name) => (T)typeof(IMSForm).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
-            Field<NavBarControl>(navBar).ActiveGroup = Field<NavBarGroup>(group);
-        }
-
-        private static T Find<T>(Control parent) => DialogWatcher.AllControls(parent).OfType<T>().First();
+        private static void Choose(IMSForm form, string navBar, string group) =>
+            Field<NavBarControl>(form, navBar).ActiveGroup = Field<NavBarGroup>(form, group);
 
         [Fact]
         public void KillClosesTheClientWithoutAskingAboutItemsInProgress()
         {
             var record = new CustomControls.FMCForm();
             record.Show();
-            var form = Shown();
+            var form = ShowMainWindow();
             using (var w = new DialogWatcher())
             {
                 _other.SendMessage("Kill", SystemGlobals.ApplicationUID.ToString());
@@ -114,7 +97,7 @@ namespace IMS.Tests
         [Fact]
         public void ChatOpensOneMessengerThatSendsAndReceives()
         {
-            using (var form = Shown())
+            using (var form = ShowMainWindow())
             {
                 Choose(form, "navBarControl2", "chatNavBarGroup");
                 var messenger = Application.OpenForms.OfType<InstantMessenger.Forms.InstantMessengerMainForm>().Single();
@@ -143,7 +126,7 @@ namespace IMS.Tests
         public void ACallCenterMessageUpdatesItsLineInTheOpenForm()
         {
             Db.Execute("INSERT INTO callcenterlines (line) VALUES ('101'), ('102')");
-            using (var form = Shown())
+            using (var form = ShowMainWindow())
             {
                 Choose(form, "navBarControl2", "callCenterNavBarGroup");
                 var lines = Application.OpenForms.OfType<IMSCore.CallCenter.Forms.CallCenterLinesForm>().Single();
@@ -168,7 +151,7 @@ namespace IMS.Tests
         [Fact]
         public void ClosingAClientSignsItOutOfTheOtherClientsList()
         {
-            var form = Shown();
+            var form = ShowMainWindow();
             Assert.Contains(_other.GetCurrentClients(), c => c.UID == SystemGlobals.ApplicationUID);
             form.Close();
             _other.Poll();

@@ -19,29 +19,12 @@ namespace IMS.Tests
             }
         }
 
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        static T Find<T>(Control parent) => DialogWatcher.AllControls(parent).OfType<T>().First();
-
         static Guid AddTask(string subject, int dueInDays, bool completed = false, Guid? user = null)
         {
             var uid = Guid.NewGuid();
             Db.Execute("INSERT INTO tasks (uid, useruid, subject, duedate, completed) VALUES (@p0, @p1, @p2, @p3, @p4)",
                 uid, user ?? AdminUID, subject, DateTime.Today.AddDays(dueInDays), completed);
             return uid;
-        }
-
-        static IMSForm ShowMainWindow()
-        {
-            var form = new IMSForm();
-            SystemShared.SystemGlobals.MainForm = form;
-            using (new DialogWatcher { Answer = f => f == form ? DialogResult.None : DialogResult.OK })
-            {
-                form.Show();
-                Application.DoEvents();
-            }
-            return form;
         }
 
         static string[] Items(ListBox list) => list.Items.Cast<object>().Select(i => list.GetItemText(i).Trim()).ToArray();

@@ -46,6 +46,31 @@ namespace IMS.Tests
             SystemShared.SystemGlobals.ApplicationUID = Guid.NewGuid();
             return SystemShared.SystemGlobals.User;
         }
+
+        /// <summary>A private instance field of owner, or else its private property.</summary>
+        protected static T Field<T>(object owner, string name)
+        {
+            const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+            var field = owner.GetType().GetField(name, Hidden);
+            return (T)(field != null ? field.GetValue(owner) : owner.GetType().GetProperty(name, Hidden).GetValue(owner));
+        }
+
+        /// <summary>The first control of type T under parent, named (or showing) name if given.</summary>
+        protected static T Find<T>(Control parent, string name = null) where T : Control =>
+            DialogWatcher.AllControls(parent).OfType<T>().First(c => name == null || c.Name == name || c.Text == name);
+
+        /// <summary>Shows a new main window as IMS does, answering what it asks by watcher or else OK.</summary>
+        protected static IMSForm ShowMainWindow(DialogWatcher watcher = null)
+        {
+            var form = new IMSForm();
+            SystemShared.SystemGlobals.MainForm = form;
+            using (watcher == null ? new DialogWatcher() : null)
+            {
+                form.Show();
+                Application.DoEvents();
+            }
+            return form;
+        }
     }
 
     /// <summary>While alive, closes each form that opens (a message box, a dialog) after
