@@ -3,18 +3,9 @@
  * each holding its file's bytes.
  */
 using System;
-using System.Data;
 
 namespace Proxies
 {
-    public partial class ThinDataService
-    {
-        public DataTable GetCustomerList()
-        {
-            return ExecuteSQL("SELECT uid, name FROM customers ORDER BY name");
-        }
-    }
-
     public partial class ThickDataService
     {
         public Guid AddDocument(Guid customerUID, string description, string fileName, byte[] data)

@@ -12,7 +12,7 @@ namespace IMSCore.FileCenter.Forms
     {
         private readonly string _fileName;
         private readonly byte[] _data;
-        private readonly ComboBox _customerComboBox = new ComboBox { Name = "customerComboBox", DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "name", ValueMember = "uid" };
+        private readonly ComboBox _customerComboBox = new ComboBox { Name = "customerComboBox", DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name", ValueMember = "UID" };
         private readonly TextBox _descriptionTextBox = new TextBox { Name = "descriptionTextBox" };
 
         public DocumentForm(string file)
@@ -20,7 +20,7 @@ namespace IMSCore.FileCenter.Forms
             _fileName = Path.GetFileName(file);
             _data = File.ReadAllBytes(file);
             Text = "Document - " + _fileName;
-            _customerComboBox.DataSource = Proxies.ProxyManager.ThinDataServiceProxy.GetCustomerList();
+            _customerComboBox.DataSource = Proxies.ProxyManager.ThinDataServiceProxy.GetNamedRecords("customers");
             _descriptionTextBox.Text = Path.GetFileNameWithoutExtension(file);
             BuildForm(Save, new Label { Text = "Customer" }, _customerComboBox, new Label { Text = "Description" }, _descriptionTextBox);
         }
