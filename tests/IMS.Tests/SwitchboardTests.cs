@@ -48,6 +48,23 @@ namespace IMS.Tests
             }
         }
 
+        [Fact]
+        public void ACustomerMessageFromTheOtherClientRedisplaysTheShownCustomer()
+        {
+            var uid = (Guid)Db.Scalar("INSERT INTO customers (name) VALUES ('Old Name') RETURNING uid");
+            using (var form = ShowMainWindow())
+            {
+                Choose(form, "navBarControl1", "customersNavBarGroup");
+                var pane = Field<IMSCore.Customers.Controls.CustomerPaneControl>(form, "CustomerPaneControl");
+                pane.Display(uid, false);
+                Db.Execute("UPDATE customers SET name = 'New Name' WHERE uid = @p0", uid);
+                _other.SendMessage("CUST", uid.ToString());
+                Globals.MessageSwitchboard.Poll();
+                Assert.Contains(DialogWatcher.AllControls(pane), c => c.Text == "New Name");
+                form.Close();
+            }
+        }
+
         [Theory]
         [InlineData("TASK", "tasks")]
         [InlineData("APPT", "appointments")]

@@ -1,6 +1,6 @@
 /*
  * The Dashboard pane: the start screen of summary panes, each shown again whenever the pane
- * becomes visible and refreshed by the dashboard timer.
+ * becomes visible, refreshed by the dashboard timer and by record messages from other clients.
  */
 using DevExpress.XtraEditors;
 using IMS.Controls;
@@ -18,6 +18,20 @@ namespace Dashboards.Controls.Shared
             Controls.Add(_startScreen);
             foreach (var pane in _startScreen.Panes)
                 Classes.DashboardMethods.Register(pane);
+            IMSCore.Core.Shared.UpdateManager.RecordChanged += RecordChanged;
+        }
+
+        private void RecordChanged(Entities.Messaging.Message message)
+        {
+            if (Visible)
+                foreach (var pane in _startScreen.Panes)
+                    pane.FilterAndDisplay();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            IMSCore.Core.Shared.UpdateManager.RecordChanged -= RecordChanged;
+            base.Dispose(disposing);
         }
 
         protected override void OnVisibleChanged(EventArgs e)

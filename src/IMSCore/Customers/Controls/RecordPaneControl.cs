@@ -1,6 +1,7 @@
 /*
  * The pane of one record (customer, agency record): its name, its details one a line, and the
- * rows related to it (a customer's policies) in the grid.
+ * rows related to it (a customer's policies) in the grid. A record message (from another client)
+ * naming the shown record, or any policy message, shows it again.
  */
 using System;
 using System.Data;
@@ -23,6 +24,7 @@ namespace IMSCore.Customers.Controls
             _readDetails = readDetails;
             _readRelated = readRelated;
             captionLabel.Text = emptyCaption;
+            IMSCore.Core.Shared.UpdateManager.RecordChanged += RecordChanged;
             AddBand(_detailsLabel);
             if (readRelated == null)
                 grid.Visible = false;
@@ -31,6 +33,18 @@ namespace IMSCore.Customers.Controls
         }
 
         protected Guid CurrentUID { get; private set; }
+
+        private void RecordChanged(Entities.Messaging.Message message)
+        {
+            if (CurrentUID != Guid.Empty && (message.Value == CurrentUID.ToString() || message.Code == "POL"))
+                Display(CurrentUID, true);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            IMSCore.Core.Shared.UpdateManager.RecordChanged -= RecordChanged;
+            base.Dispose(disposing);
+        }
 
         /// <summary>Shows the record; Guid.Empty (or a missing record) shows none. Each call reads afresh.</summary>
         public virtual void Display(Guid uid, bool reload)

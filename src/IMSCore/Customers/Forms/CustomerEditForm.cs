@@ -47,6 +47,7 @@ namespace IMSCore.Customers.Forms
                 typeof(Customer).GetProperty(field).SetValue(_customer, _textBoxes[field].Text.Trim());
             _customer.IsProspect = _prospectCheckBox.Checked;
             Proxies.ProxyManager.ThickDataServiceProxy.SaveCustomer(_customer);
+            IMSCore.Core.Shared.Globals.MessageSwitchboard.SendMessage("CUST", _customer.UID.ToString());
             SavedValue = _customer;
             Close();
         }
