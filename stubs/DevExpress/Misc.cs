@@ -8,113 +8,113 @@ using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
-	public enum DefaultBoolean { Default, True, False }
+    public enum DefaultBoolean { Default, True, False }
 
-	// A collection that tells its owner about added items.
-	public class OwnedCollection<T> : Collection<T>
-	{
-		internal Action<T> Added;
-		public void AddRange(T[] items) { foreach (var x in items) Add(x); }
-		protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Added?.Invoke(item); }
-	}
+    // A collection that tells its owner about added items.
+    public class OwnedCollection<T> : Collection<T>
+    {
+        internal Action<T> Added;
+        public void AddRange(T[] items) { foreach (var x in items) Add(x); }
+        protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Added?.Invoke(item); }
+    }
 
-	public class AppearanceOptions
-	{
-		readonly AppearanceObject a;
-		bool back, fore, font, link;
-		internal AppearanceOptions(AppearanceObject a) { this.a = a; }
-		public bool UseBackColor { get => back; set { back = value; a.Apply(); } }
-		public bool UseForeColor { get => fore; set { fore = value; a.Apply(); } }
-		public bool UseFont { get => font; set { font = value; a.Apply(); } }
-		public bool UseLinkColor { get => link; set { link = value; a.Apply(); } }
-	}
+    public class AppearanceOptions
+    {
+        readonly AppearanceObject a;
+        bool back, fore, font, link;
+        internal AppearanceOptions(AppearanceObject a) { this.a = a; }
+        public bool UseBackColor { get => back; set { back = value; a.Apply(); } }
+        public bool UseForeColor { get => fore; set { fore = value; a.Apply(); } }
+        public bool UseFont { get => font; set { font = value; a.Apply(); } }
+        public bool UseLinkColor { get => link; set { link = value; a.Apply(); } }
+    }
 
-	// Copies the values whose Options.UseXxx is set onto the owning control.
-	public class AppearanceObject
-	{
-		readonly Control owner;
-		Color back, fore, link;
-		Font font;
-		public AppearanceObject(Control owner) { this.owner = owner; Options = new AppearanceOptions(this); }
-		public AppearanceOptions Options { get; }
-		public Color BackColor { get => back; set { back = value; Apply(); } }
-		public Color ForeColor { get => fore; set { fore = value; Apply(); } }
-		public Color LinkColor { get => link; set { link = value; Apply(); } }
-		public Font Font { get => font; set { font = value; Apply(); } }
+    // Copies the values whose Options.UseXxx is set onto the owning control.
+    public class AppearanceObject
+    {
+        readonly Control owner;
+        Color back, fore, link;
+        Font font;
+        public AppearanceObject(Control owner) { this.owner = owner; Options = new AppearanceOptions(this); }
+        public AppearanceOptions Options { get; }
+        public Color BackColor { get => back; set { back = value; Apply(); } }
+        public Color ForeColor { get => fore; set { fore = value; Apply(); } }
+        public Color LinkColor { get => link; set { link = value; Apply(); } }
+        public Font Font { get => font; set { font = value; Apply(); } }
 
-		internal void Apply()
-		{
-			if (owner == null) return;
-			try
-			{
-				if (Options.UseBackColor) owner.BackColor = back;
-				if (Options.UseForeColor) owner.ForeColor = fore;
-				if (Options.UseLinkColor) owner.ForeColor = link;
-				if (Options.UseFont && font != null) owner.Font = font;
-			}
-			catch (ArgumentException) { } // e.g. Transparent on a Form
-		}
-	}
+        internal void Apply()
+        {
+            if (owner == null) return;
+            try
+            {
+                if (Options.UseBackColor) owner.BackColor = back;
+                if (Options.UseForeColor) owner.ForeColor = fore;
+                if (Options.UseLinkColor) owner.ForeColor = link;
+                if (Options.UseFont && font != null) owner.Font = font;
+            }
+            catch (ArgumentException) { } // e.g. Transparent on a Form
+        }
+    }
 
-	public class ToolTipControllerSettings
-	{
-		public int AutoPopDelay { get; set; }
-		public DefaultBoolean CloseOnClick { get; set; }
-		public int InitialDelay { get; set; }
-		public int ReshowDelay { get; set; }
-	}
+    public class ToolTipControllerSettings
+    {
+        public int AutoPopDelay { get; set; }
+        public DefaultBoolean CloseOnClick { get; set; }
+        public int InitialDelay { get; set; }
+        public int ReshowDelay { get; set; }
+    }
 
-	public class DefaultToolTipController : Component
-	{
-		public DefaultToolTipController() { }
-		public DefaultToolTipController(IContainer container) { container?.Add(this); }
-		public ToolTipControllerSettings DefaultController { get; } = new ToolTipControllerSettings();
-		public void SetAllowHtmlText(Control control, DefaultBoolean value) { }
-	}
+    public class DefaultToolTipController : Component
+    {
+        public DefaultToolTipController() { }
+        public DefaultToolTipController(IContainer container) { container?.Add(this); }
+        public ToolTipControllerSettings DefaultController { get; } = new ToolTipControllerSettings();
+        public void SetAllowHtmlText(Control control, DefaultBoolean value) { }
+    }
 }
 
 namespace DevExpress.Utils.Controls
 {
-	public enum ExpandButtonMode { Normal, Inverted }
+    public enum ExpandButtonMode { Normal, Inverted }
 }
 
 namespace DevExpress.LookAndFeel
 {
-	public class UserLookAndFeel
-	{
-		public string SkinName { get; set; }
-		public bool UseDefaultLookAndFeel { get; set; } = true;
-	}
+    public class UserLookAndFeel
+    {
+        public string SkinName { get; set; }
+        public bool UseDefaultLookAndFeel { get; set; } = true;
+    }
 
-	public class DefaultLookAndFeel : Component
-	{
-		public DefaultLookAndFeel() { }
-		public DefaultLookAndFeel(IContainer container) { container?.Add(this); }
-		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-	}
+    public class DefaultLookAndFeel : Component
+    {
+        public DefaultLookAndFeel() { }
+        public DefaultLookAndFeel(IContainer container) { container?.Add(this); }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+    }
 }
 
 namespace DevExpress.XtraBars
 {
-	internal class Placeholder { } // the project only imports this namespace
+    internal class Placeholder { } // the project only imports this namespace
 }
 
 namespace DevExpress.XtraSpellChecker
 {
-	public enum SpellCheckMode { OnDemand, AsYouType }
+    public enum SpellCheckMode { OnDemand, AsYouType }
 
-	public class SpellChecker : Component
-	{
-		public SpellChecker() { }
-		public SpellChecker(IContainer container) { container?.Add(this); }
-		public CultureInfo Culture { get; set; }
-		public Control ParentContainer { get; set; }
-		public SpellCheckMode SpellCheckMode { get; set; }
-	}
+    public class SpellChecker : Component
+    {
+        public SpellChecker() { }
+        public SpellChecker(IContainer container) { container?.Add(this); }
+        public CultureInfo Culture { get; set; }
+        public Control ParentContainer { get; set; }
+        public SpellCheckMode SpellCheckMode { get; set; }
+    }
 
-	public class SharedDictionaryStorage : Component
-	{
-		public SharedDictionaryStorage() { }
-		public SharedDictionaryStorage(IContainer container) { container?.Add(this); }
-	}
+    public class SharedDictionaryStorage : Component
+    {
+        public SharedDictionaryStorage() { }
+        public SharedDictionaryStorage(IContainer container) { container?.Add(this); }
+    }
 }
