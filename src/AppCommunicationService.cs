@@ -15,7 +15,7 @@ namespace IMS
         public void WakeUp()
         {
             Common.LogMethods.AppendToLog(Common.LogMethods.CreateLog("AntiFreeze"), "WakeUp attempted");
-            SystemShared.SystemGlobals.MainForm.Refresh();
+            Common.Methods.InvokeMethod(new MethodInvoker(() => SystemShared.SystemGlobals.MainForm.Refresh()), SystemShared.SystemGlobals.MainForm);
         }
 
         public void TransferImage(string fileName)
@@ -88,8 +88,14 @@ namespace IMS
                 Directory.CreateDirectory(SystemShared.SystemGlobals.User.ImagePaths);
             }
 
+            var target = Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, fileArray);
+            for (int copy = 2; File.Exists(target); copy++)
+            {
+                target = Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, Path.GetFileNameWithoutExtension(fileArray) + " (" + copy + ")" + Path.GetExtension(fileArray));
+            }
+
             UpdateManager.ShowWaitForm("Transferring to My Images");
-            File.Copy(fileName, Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, fileArray));
+            File.Copy(fileName, target);
             RemoveFile(fileName, delete);
             UpdateManager.CloseWaitForm();
         }

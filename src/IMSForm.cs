@@ -127,6 +127,10 @@ namespace IMS
                         SystemShared.SystemGlobals.User.Password = prompt.NewPassword;
                         Proxies.ProxyManager.ThickDataServiceProxy.SaveUser(SystemShared.SystemGlobals.User);
                     }
+                    else
+                    {
+                        Close();
+                    }
                 }
             }
         }
@@ -239,7 +243,7 @@ namespace IMS
         private void OpenAppCommunicationHost(int port)
         {
 
-            if (port > 100)
+            if (port > System.Net.IPEndPoint.MaxPort)
                 return;
 
             int tries = 0;
@@ -302,6 +306,11 @@ namespace IMS
                     newHost.AddServiceEndpoint(oldHost.Description.Endpoints[0]);
                     newHost.Faulted += ServiceFaulted;
                     newHost.Open();
+
+                    if (oldHost == _appCommunicationHost)
+                        _appCommunicationHost = newHost;
+                    else
+                        _appCommunicationHost2 = newHost;
                 }
             }
             catch (Exception ex)
@@ -811,6 +820,7 @@ namespace IMS
             navBarControl1.OptionsNavPane.NavPaneState = Convert.ToBoolean(regKey.GetValue("MainExpanded")) ? DevExpress.XtraNavBar.NavPaneState.Expanded : DevExpress.XtraNavBar.NavPaneState.Collapsed;
             navBarControl2.OptionsNavPane.NavPaneState = Convert.ToBoolean(regKey.GetValue("SideExpanded")) ? DevExpress.XtraNavBar.NavPaneState.Expanded : DevExpress.XtraNavBar.NavPaneState.Collapsed;
             WindowState = Convert.ToBoolean(regKey.GetValue("Maximized")) ? FormWindowState.Maximized : FormWindowState.Normal;
+            regKey.Close();
         }
 
         private void SaveWindowPosition()
@@ -825,6 +835,7 @@ namespace IMS
             //Window is minimized
             if (WindowState == FormWindowState.Minimized)
             {
+                regKey.Close();
                 return;
             }
 
@@ -838,6 +849,8 @@ namespace IMS
                 regKey.SetValue("W", Width);
                 regKey.SetValue("H", Height);
             }
+
+            regKey.Close();
         }
 
         private void userSettingsNavBarGroup_ItemChanged(object sender, EventArgs e)
@@ -883,6 +896,8 @@ namespace IMS
         {
             if (SystemShared.SystemGlobals.User.UseCloudPhone)
             {
+                IMSCore.Core.Shared.UpdateManager.CloudPhoneSystem?.Dispose();
+
                 switch (SystemShared.SystemGlobals.User.CloudPhoneVendor)
                 {
                     case "NXTVA":

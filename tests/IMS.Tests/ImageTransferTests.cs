@@ -74,6 +74,30 @@ namespace IMS.Tests
         }
 
         [Fact]
+        public void ImageNamedLikeOneInMyImagesIsKeptBesideIt()
+        {
+            var user = SystemShared.SystemGlobals.User;
+            SystemShared.SystemGlobals.MainForm = null;
+            user.ImagePaths = Path.Combine(Path.GetTempPath(), "ims-images-" + Guid.NewGuid());
+            Directory.CreateDirectory(user.ImagePaths);
+            string file = Path.Combine(Path.GetTempPath(), "scan.png");
+            File.WriteAllBytes(file, new byte[] { 1 });
+            File.WriteAllBytes(Path.Combine(user.ImagePaths, "scan.png"), new byte[] { 2 });
+            using (var w = new DialogWatcher())
+            {
+                w.Answer = f =>
+                {
+                    if (f is ImagePrintPromptForm prompt)
+                        prompt.TransferOption = ImageTransferOptions.MyImages;
+                    return DialogResult.OK;
+                };
+                new AppCommunicationService().TransferImageWithCallback(file);
+            }
+            Assert.False(File.Exists(file));
+            Assert.Equal(new byte[] { 2, 1 }, new[] { "scan.png", "scan (2).png" }.Select(n => File.ReadAllBytes(Path.Combine(user.ImagePaths, n))[0]));
+        }
+
+        [Fact]
         public void DocumentIsNotSavedWithoutACustomer()
         {
             using (new DialogWatcher())

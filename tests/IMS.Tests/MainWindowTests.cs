@@ -95,6 +95,17 @@ namespace IMS.Tests
             }
         }
 
+        [Fact]
+        public void ClosingTheMandatoryPasswordPromptEndsTheStart()
+        {
+            Db.Execute("UPDATE users SET password = 'weak' WHERE loginname = 'admin'");
+            SignIn("admin");
+            using (var watcher = new DialogWatcher { Answer = f => f is AdminLib.Password.PasswordPrompt ? DialogResult.Cancel : DialogResult.OK })
+            using (var form = ShowMainWindow(watcher))
+                Assert.True(form.IsDisposed);
+            Assert.Equal("weak", SignIn("admin").Password);
+        }
+
         [Theory]
         [InlineData(false, null, true)]
         [InlineData(true, null, false)]
