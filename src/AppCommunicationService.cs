@@ -81,17 +81,17 @@ namespace IMS
 
         void TransferToMyImages(string fileName, bool delete)
         {
-            var fileArray = Path.GetFileName(fileName);
+            var name = Path.GetFileName(fileName);
 
             if (!Directory.Exists(SystemShared.SystemGlobals.User.ImagePaths))
             {
                 Directory.CreateDirectory(SystemShared.SystemGlobals.User.ImagePaths);
             }
 
-            var target = Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, fileArray);
+            var target = Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, name);
             for (int copy = 2; File.Exists(target); copy++)
             {
-                target = Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, Path.GetFileNameWithoutExtension(fileArray) + " (" + copy + ")" + Path.GetExtension(fileArray));
+                target = Path.Combine(SystemShared.SystemGlobals.User.ImagePaths, Path.GetFileNameWithoutExtension(name) + " (" + copy + ")" + Path.GetExtension(name));
             }
 
             UpdateManager.ShowWaitForm("Transferring to My Images");

@@ -66,7 +66,7 @@ namespace IMS
         private IMSCore.Customers.Controls.CustomerPaneControl CustomerPaneControl { get; set; }
         private IMSCore.AgencyRecords.Controls.AgencyRecordPaneControl AgencyRecordPaneControl { get; set; }
         private IMSCore.Appointments.Controls.AppointmentDesktopControl AppointmentDesktop { get; set; }
-        private IMS.Controls.AdminPaneControl _AdminPaneControl { get; set; }
+        private IMS.Controls.AdminPaneControl AdminPaneControl { get; set; }
         private IMSCore.Entity.Controls.SummaryPaneControl SummaryPaneControl { get; set; }
         private AL3.Controls.AL3DesktopControl Al3Desktop { get; set; }
         private IMS.Controls.StartScreenControl StartScreen { get; set; }
@@ -147,7 +147,7 @@ namespace IMS
                     // Check if Google Auth file is saved
                     if (!SystemShared.SystemGlobals.User.IntegrationAccounts.Any())
                     {
-                        DialogResult diaRes = MessageBox.Show("Recent Changes to Google Require Authenticating Your Gmail Account. Please Go to User Settings to Authenticate.", "Google Authentication", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                        MessageBox.Show("Recent Changes to Google Require Authenticating Your Gmail Account. Please Go to User Settings to Authenticate.", "Google Authentication", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -163,7 +163,7 @@ namespace IMS
                 if ((SystemShared.SystemGlobals.User.EmailHostUID == Guid.Parse("C5F3F5FA-D740-401C-A084-4473224D7CD0")) | (SystemShared.SystemGlobals.User.TextHostUID == Guid.Parse("C5F3F5FA-D740-401C-A084-4473224D7CD0"))) {
                     // Check if Microsoft Auth is saved
                     if (!SystemShared.SystemGlobals.User.IntegrationAccounts.Any(i => i.IntegrationCode.Contains("IMS"))) {
-                        DialogResult diaRes = MessageBox.Show("Recent Changes to Microsoft Require Authenticating Your Microsoft Office 365 Account. Please Go to User Settings to Authenticate.", "Microsoft Authentication", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                        MessageBox.Show("Recent Changes to Microsoft Require Authenticating Your Microsoft Office 365 Account. Please Go to User Settings to Authenticate.", "Microsoft Authentication", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
             }
@@ -327,9 +327,8 @@ namespace IMS
         {
             this.BackColor = Constants.AppearanceColor.FormBackColor;
 
-            foreach (object obj in mainPanelControl.Controls)
+            foreach (Control ctrl in mainPanelControl.Controls)
             {
-                Control ctrl = (Control)obj;
                 ctrl.Visible = false;
             }
 
@@ -384,14 +383,14 @@ namespace IMS
             {
                 #region Admin
 
-                if (_AdminPaneControl == null)
+                if (AdminPaneControl == null)
                 {
-                    _AdminPaneControl = new Controls.AdminPaneControl();
-                    _AdminPaneControl.Parent = mainPanelControl;
-                    _AdminPaneControl.Dock = DockStyle.Fill;
+                    AdminPaneControl = new Controls.AdminPaneControl();
+                    AdminPaneControl.Parent = mainPanelControl;
+                    AdminPaneControl.Dock = DockStyle.Fill;
                 }
 
-                _AdminPaneControl.Visible = true;
+                AdminPaneControl.Visible = true;
                 #endregion
             }
             else if (navGroup == summaryNavBarGroup)
@@ -490,7 +489,7 @@ namespace IMS
 
             var control = new AdminLib.Users.Controls.UserDesktopControl();
 
-            if (_AdminPaneControl.ShowControl(control))
+            if (AdminPaneControl.ShowControl(control))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -498,7 +497,7 @@ namespace IMS
 
         private void linesNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Lines.Controls.LineDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Lines.Controls.LineDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -506,7 +505,7 @@ namespace IMS
 
         private void categoriesNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Categories.Controls.CategoryDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Categories.Controls.CategoryDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -514,7 +513,7 @@ namespace IMS
 
         private void agenciesNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Agencies.Controls.AgencyDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Agencies.Controls.AgencyDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -522,7 +521,7 @@ namespace IMS
 
         private void producersNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Producers.Controls.ProducerDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Producers.Controls.ProducerDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -530,7 +529,7 @@ namespace IMS
 
         private void csrsNavBar_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.CSRs.Controls.CSRDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.CSRs.Controls.CSRDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -538,7 +537,7 @@ namespace IMS
 
         private void statusCodesNavBar_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Tags.Controls.TagDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Tags.Controls.TagDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -546,7 +545,7 @@ namespace IMS
 
         private void accountsNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Accounts.Controls.AccountDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Accounts.Controls.AccountDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -554,7 +553,7 @@ namespace IMS
 
         private void navBarItem1_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Carriers.Controls.CarrierDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Carriers.Controls.CarrierDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -562,13 +561,12 @@ namespace IMS
 
         private void customerSearchControl1_CurrentChanged(object sender, EventArgs e)
         {
-            customerSearchControl1.SelectedUID();
             CustomerPaneControl.Display(customerSearchControl1.SelectedUID(), false);
         }
 
         private void emailHostsNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.EmailHosts.Controls.EmailHostDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.EmailHosts.Controls.EmailHostDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -631,7 +629,7 @@ namespace IMS
 
         private void attachmentsBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.AttachmentTypes.Controls.AttachmentTypeDesktop()))
+            if (AdminPaneControl.ShowControl(new AdminLib.AttachmentTypes.Controls.AttachmentTypeDesktop()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -639,7 +637,7 @@ namespace IMS
 
         private void memosBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Memos.Controls.MemoDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Memos.Controls.MemoDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -659,7 +657,7 @@ namespace IMS
 
         private void lossTypesBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.LossTypes.Controls.LossTypeDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.LossTypes.Controls.LossTypeDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -667,7 +665,7 @@ namespace IMS
 
         private void adjustorsBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Adjustors.Controls.AdjustorDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Adjustors.Controls.AdjustorDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -675,7 +673,7 @@ namespace IMS
 
         private void navBarItem2_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowEmptyControl("Editing Stamps has Moved to Templates"
+            if (AdminPaneControl.ShowEmptyControl("Editing Stamps has Moved to Templates"
                 , "Stamps are now a part of the new Templates feature. To edit stamps, please see 'Edit Templates'."))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
@@ -701,7 +699,7 @@ namespace IMS
 
         private void additionalFieldsNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.AdditionalFieldNames.Controls.AdditionalFieldNamesDesktop()))
+            if (AdminPaneControl.ShowControl(new AdminLib.AdditionalFieldNames.Controls.AdditionalFieldNamesDesktop()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -886,7 +884,7 @@ namespace IMS
 
         private void policySettingsNavBar_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.Policies.Controls.PolicySettingsDesktopControl()))
+            if (AdminPaneControl.ShowControl(new AdminLib.Policies.Controls.PolicySettingsDesktopControl()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -939,7 +937,7 @@ namespace IMS
             var control = new AdminLib.Actions.Controls.HeaderDesktopControl();
             control.SetUpControl();
 
-            if (_AdminPaneControl.ShowControl(control))
+            if (AdminPaneControl.ShowControl(control))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -949,7 +947,7 @@ namespace IMS
         {
             var templateControl = new Reports.Merge.Controls.MergeTemplateDesktopControl();
 
-            if (_AdminPaneControl.ShowControl(templateControl))
+            if (AdminPaneControl.ShowControl(templateControl))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -974,7 +972,7 @@ namespace IMS
 
         private void ralsatiaNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            if (_AdminPaneControl.ShowControl(new AdminLib.RalsaTia.Controls.RalsaTiaDesktop()))
+            if (AdminPaneControl.ShowControl(new AdminLib.RalsaTia.Controls.RalsaTiaDesktop()))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
             }
@@ -995,7 +993,7 @@ namespace IMS
         private void activeCampaignNavBarItem_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
             var control = new AdminLib.ActiveCampaigns.Controls.ActiveCampaignSettingsDesktopControl();
-            if (_AdminPaneControl.ShowControl(control))
+            if (AdminPaneControl.ShowControl(control))
             {
                 adminNavBarGroup.Caption = @"Admin - " + (sender as NavBarItem).Caption;
                 control.SetupControl();

@@ -11,9 +11,6 @@ namespace IMS.Controls
     using System.ComponentModel;
     using System.Dynamic;
     using System.Windows.Forms;
-    using SystemShared = global::SystemShared;
-    using Proxies = global::Proxies;
-    using Common = global::Common;
     using IMSCore.Entity.Controls;
     using IMSCore.PolicyAlerts.Classes;
     using IMSCore.PolicyAlerts.Controls;

@@ -13,8 +13,6 @@ namespace IMS.Controls
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using SystemShared = global::SystemShared;
-    using Proxies = global::Proxies;
     using IMSCore.Entity.Controls;
     using CustomControls;
     using Entities.Policies;

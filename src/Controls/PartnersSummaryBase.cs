@@ -7,8 +7,6 @@ namespace IMS.Controls
     using System.ComponentModel;
     using System.Windows.Forms;
     using IMSCore.Common.Classes;
-    using SystemShared = global::SystemShared;
-    using Proxies = global::Proxies;
     using IMSCore.Entity.Controls;
 
     public class PartnersSummaryBase : SummaryPaneControl

@@ -14,8 +14,6 @@ namespace IMS.Controls
     using System.Windows.Forms;
     using Entities;
     using IMSCore.Common.Classes;
-    using SystemShared = global::SystemShared;
-    using Proxies = global::Proxies;
     using IMSCore.Entity.Controls;
     using CustomControls;
     using System.Collections.Generic;

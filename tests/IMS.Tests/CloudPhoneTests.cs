@@ -1,4 +1,4 @@
-// The cloud phone jobs: signing in from the Call Center group, an incoming call's note, signing out on close.
+// Signing in to a cloud phone from the Call Center group, an incoming call's note, signing out on close.
 using System;
 using System.Linq;
 using System.Net;

@@ -1,4 +1,4 @@
-// Issue 5's panes through the main window: records, scheduler, reports, commissions, AL3, quotes.
+// The record panes through the main window: records, scheduler, reports, commissions, AL3, quotes.
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// The Dashboard's jobs, through the main window and the first commit's panes.
+// The Dashboard and its summary panes, through the main window.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// The add-in service's jobs: image transfer to each destination or cancelled, WakeUp, PhoneBridge,
+// The add-in service: image transfer to each destination or cancelled, WakeUp, PhoneBridge,
 // and a WakeUp call over net.tcp to the host that the user's XanPortOverride opens.
 using IMSCore.FileCenter.Forms;
 using System;

@@ -1,4 +1,4 @@
-// The main window's own jobs: start and rights, password check, Microsoft 365 warning, File
+// The main window itself: start and rights, password check, Microsoft 365 warning, File
 // Center, window position, closing, and the connection refresh.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The switchboard's jobs between two clients in one process: this one (an IMSForm on
+// The switchboard between two clients in one process: this one (an IMSForm on
 // Globals.MessageSwitchboard) and another (a second MessageSwitchboard), each polled directly.
 using System;
 using System.Collections.Generic;
