@@ -22,10 +22,10 @@ namespace IMSCore.Claims.Classes
             var claim = Proxies.ProxyManager.ThinDataServiceProxy.GetClaim(claimUID);
             if (claim == null)
                 return new ProcessResult { Description = "The claim was not found." };
-            var user = userUID != Guid.Empty ? userUID : _userUID != Guid.Empty ? _userUID : SystemShared.SystemGlobals.User.UID;
-            if (claim.AssignedUserUID != null && claim.AssignedUserUID != user && !reassign)
+            var assigneeUID = userUID != Guid.Empty ? userUID : _userUID != Guid.Empty ? _userUID : SystemShared.SystemGlobals.User.UID;
+            if (claim.AssignedUserUID != null && claim.AssignedUserUID != assigneeUID && !reassign)
                 return new ProcessResult { Description = "Claim " + claim.ClaimNumber + " is already assigned to " + claim.AssignedUserName + "." };
-            Proxies.ProxyManager.ThickDataServiceProxy.AssignClaim(claimUID, user);
+            Proxies.ProxyManager.ThickDataServiceProxy.AssignClaim(claimUID, assigneeUID);
             claim = Proxies.ProxyManager.ThinDataServiceProxy.GetClaim(claimUID);
             return new ProcessResult { Success = true, Description = "Claim " + claim.ClaimNumber + " is assigned to " + claim.AssignedUserName + "." };
         }
