@@ -14,19 +14,19 @@ namespace DevExpress.Utils
     public class OwnedCollection<T> : Collection<T>
     {
         internal Action<T> Added;
-        public void AddRange(T[] items) { foreach (var x in items) Add(x); }
+        public void AddRange(T[] items) { foreach (var item in items) Add(item); }
         protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Added?.Invoke(item); }
     }
 
     public class AppearanceOptions
     {
-        readonly AppearanceObject a;
-        bool back, fore, font, link;
-        internal AppearanceOptions(AppearanceObject a) { this.a = a; }
-        public bool UseBackColor { get => back; set { back = value; a.Apply(); } }
-        public bool UseForeColor { get => fore; set { fore = value; a.Apply(); } }
-        public bool UseFont { get => font; set { font = value; a.Apply(); } }
-        public bool UseLinkColor { get => link; set { link = value; a.Apply(); } }
+        readonly AppearanceObject owner;
+        bool useBack, useFore, useFont, useLink;
+        internal AppearanceOptions(AppearanceObject owner) { this.owner = owner; }
+        public bool UseBackColor { get => useBack; set { useBack = value; owner.Apply(); } }
+        public bool UseForeColor { get => useFore; set { useFore = value; owner.Apply(); } }
+        public bool UseFont { get => useFont; set { useFont = value; owner.Apply(); } }
+        public bool UseLinkColor { get => useLink; set { useLink = value; owner.Apply(); } }
     }
 
     // Copies the values whose Options.UseXxx is set onto the owning control.

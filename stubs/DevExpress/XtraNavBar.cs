@@ -160,18 +160,17 @@ namespace DevExpress.XtraNavBar
                 g.Header.Text = g.Caption;
                 g.Header.Visible = g.Visible;
             }
-            bool cc = active?.GroupStyle == NavBarGroupStyle.ControlContainer;
-            foreach (var c in Controls.OfType<NavBarGroupControlContainer>()) c.Visible = cc && c == active.ControlContainer;
-            links.Visible = active != null && !cc;
-            var shown = active != null && !cc ? active.ItemLinks.ToArray() : new NavBarItemLink[0];
+            bool showsContainer = active?.GroupStyle == NavBarGroupStyle.ControlContainer;
+            foreach (var c in Controls.OfType<NavBarGroupControlContainer>()) c.Visible = showsContainer && c == active.ControlContainer;
+            links.Visible = active != null && !showsContainer;
+            var shown = active != null && !showsContainer ? active.ItemLinks.ToArray() : new NavBarItemLink[0];
             foreach (var l in shown)
             {
-                var link = l;
                 l.Item.Owner = this;
                 if (l.Label == null)
                 {
                     l.Label = new LinkLabel { AutoSize = true, Margin = new Padding(12, 6, 3, 3) };
-                    l.Label.LinkClicked += (s, e) => link.Item.RaiseLinkClicked(link);
+                    l.Label.LinkClicked += (s, e) => l.Item.RaiseLinkClicked(l);
                 }
                 l.Label.Text = l.Item.Caption;
                 l.Label.Visible = l.Item.Visible;
@@ -190,10 +189,10 @@ namespace DevExpress.XtraNavBar
             base.OnLayout(e);
             var r = DisplayRectangle;
             var heads = Groups.Where(g => g.Visible && g.Header != null).ToList();
-            int ai = heads.IndexOf(active), top = r.Top, bottom = r.Bottom;
-            for (int i = 0; i < heads.Count && (ai < 0 || i <= ai); i++, top += HeaderHeight)
+            int activeIndex = heads.IndexOf(active), top = r.Top, bottom = r.Bottom;
+            for (int i = 0; i < heads.Count && (activeIndex < 0 || i <= activeIndex); i++, top += HeaderHeight)
                 heads[i].Header.Bounds = new Rectangle(r.Left, top, r.Width, HeaderHeight);
-            for (int i = heads.Count - 1; ai >= 0 && i > ai; i--)
+            for (int i = heads.Count - 1; activeIndex >= 0 && i > activeIndex; i--)
                 heads[i].Header.Bounds = new Rectangle(r.Left, bottom -= HeaderHeight, r.Width, HeaderHeight);
             links.Bounds = new Rectangle(r.Left, top, r.Width, Math.Max(0, bottom - top));
             if (active?.ControlContainer?.Parent == this) active.ControlContainer.Bounds = links.Bounds;
