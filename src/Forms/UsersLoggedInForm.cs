@@ -12,23 +12,23 @@ namespace IMS.Forms
 {
     public class UsersLoggedInForm : Form
     {
-        private readonly Label _count = new Label { Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft };
-        private readonly ListBox _clients = new ListBox { Dock = DockStyle.Fill };
+        private readonly Label _countLabel = new Label { Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft };
+        private readonly ListBox _clientListBox = new ListBox { Dock = DockStyle.Fill };
 
         public UsersLoggedInForm()
         {
             Text = "Users Logged In";
             Size = new Size(420, 300);
             StartPosition = FormStartPosition.CenterScreen;
-            Controls.AddRange(new Control[] { _clients, _count });
+            Controls.AddRange(new Control[] { _clientListBox, _countLabel });
         }
 
         /// <summary>Lists the clients, the user's own marked; limitReached adds that no one else can sign in.</summary>
         public void Open(User user, List<Client> clients, int maxUsers, bool limitReached)
         {
-            _count.Text = clients.Count + " of " + maxUsers + " users" + (limitReached ? " - no more users can sign in" : "");
-            _clients.Items.AddRange(clients.Select(c => (object)(c.DisplayName + "   since " + c.LoginTime.ToString("g")
-                + (c.UserUID == user.UID ? "   (you)" : ""))).ToArray());
+            _countLabel.Text = clients.Count + " of " + maxUsers + " users" + (limitReached ? " - no more users can sign in" : "");
+            _clientListBox.Items.AddRange(clients.Select(c => c.DisplayName + "   since " + c.LoginTime.ToString("g")
+                + (c.UserUID == user.UID ? "   (you)" : "")).ToArray());
         }
     }
 }

@@ -30,8 +30,8 @@ namespace Dashboards.Classes
                 _timer = new Timer { Interval = 300000 };
                 _timer.Tick += (s, e) =>
                 {
-                    foreach (var pane in _panes.ToArray())
-                        pane.FilterAndDisplay();
+                    foreach (var registered in _panes.ToArray())
+                        registered.FilterAndDisplay();
                 };
                 _timer.Start();
             }

@@ -41,11 +41,11 @@ namespace InstantMessenger.Forms
 
         private void ShowUsers(Message message)
         {
-            var selected = (_users.SelectedItem as Client)?.UID;
+            var selectedUID = (_users.SelectedItem as Client)?.UID;
             var clients = Globals.MessageSwitchboard.GetCurrentClients().Where(c => c.UID != SystemGlobals.ApplicationUID).ToList();
             _users.Items.Clear();
             _users.Items.AddRange(clients.ToArray());
-            _users.SelectedIndex = clients.Count == 0 ? -1 : Math.Max(0, clients.FindIndex(c => c.UID == selected));
+            _users.SelectedIndex = clients.Count == 0 ? -1 : Math.Max(0, clients.FindIndex(c => c.UID == selectedUID));
         }
 
         private void Receive(Message message)

@@ -8,6 +8,6 @@ namespace Raters.Classes
     public static class RaterShared
     {
         /// <summary>Opens the edit form of the customer (Guid.Empty: a new one); the callback gets the saved customer.</summary>
-        public static Action<Guid, global::Common.Constants.RefreshCallbackDelegate> RaterCustomerEditForm { get; set; }
+        public static Action<Guid, Common.Constants.RefreshCallbackDelegate> RaterCustomerEditForm { get; set; }
     }
 }

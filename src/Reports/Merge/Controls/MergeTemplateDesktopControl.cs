@@ -15,10 +15,10 @@ namespace Reports.Merge.Controls
 {
     public class MergeTemplateDesktopControl : DevExpress.XtraEditors.XtraUserControl
     {
-        private readonly ListBox _templates = new ListBox { Dock = DockStyle.Left, Width = 180, DisplayMember = "Name", IntegralHeight = false };
+        private readonly ListBox _templateListBox = new ListBox { Dock = DockStyle.Left, Width = 180, DisplayMember = "Name", IntegralHeight = false };
         private readonly TextBox _name = new TextBox { Dock = DockStyle.Fill };
         private readonly TextBox _body = new TextBox { Dock = DockStyle.Fill, Multiline = true, AcceptsReturn = true, AcceptsTab = true, ScrollBars = ScrollBars.Both };
-        private List<MergeTemplate> _list;
+        private List<MergeTemplate> _templates;
         private MergeTemplate _current;
         private bool _loading;
 
@@ -28,15 +28,15 @@ namespace Reports.Merge.Controls
             var newButton = new Button { Text = "New", Dock = DockStyle.Right };
             var saveButton = new Button { Text = "Save", Dock = DockStyle.Right };
             top.Controls.AddRange(new Control[] { _name, newButton, saveButton });
-            Controls.AddRange(new Control[] { _body, _templates, top });
-            _templates.SelectedIndexChanged += (s, e) =>
+            Controls.AddRange(new Control[] { _body, _templateListBox, top });
+            _templateListBox.SelectedIndexChanged += (s, e) =>
             {
                 if (!_loading)
-                    ShowTemplate(_templates.SelectedItem as MergeTemplate);
+                    ShowTemplate(_templateListBox.SelectedItem as MergeTemplate);
             };
             newButton.Click += (s, e) =>
             {
-                _templates.SelectedIndex = -1;
+                _templateListBox.SelectedIndex = -1;
                 ShowTemplate(new MergeTemplate { UID = Guid.NewGuid(), Name = "New template" });
             };
             saveButton.Click += (s, e) => Save();
@@ -47,8 +47,8 @@ namespace Reports.Merge.Controls
         public void SetUpControl()
         {
             LoadTemplates();
-            if (_list.Count > 0)
-                _templates.SelectedIndex = 0;
+            if (_templates.Count > 0)
+                _templateListBox.SelectedIndex = 0;
         }
 
         /// <summary>Reloads the list; the template shown is reloaded when the message names it.</summary>
@@ -56,16 +56,16 @@ namespace Reports.Merge.Controls
         {
             LoadTemplates();
             if (_current != null && _current.UID.ToString() == message.Value)
-                ShowTemplate(_list.FirstOrDefault(t => t.UID == _current.UID));
+                ShowTemplate(_templates.FirstOrDefault(t => t.UID == _current.UID));
         }
 
         private void LoadTemplates()
         {
             _loading = true;
-            _list = ProxyManager.ThinDataServiceProxy.GetMergeTemplates();
-            _templates.Items.Clear();
-            _templates.Items.AddRange(_list.ToArray());
-            _templates.SelectedIndex = _list.FindIndex(t => t.UID == _current?.UID);
+            _templates = ProxyManager.ThinDataServiceProxy.GetMergeTemplates();
+            _templateListBox.Items.Clear();
+            _templateListBox.Items.AddRange(_templates.ToArray());
+            _templateListBox.SelectedIndex = _templates.FindIndex(t => t.UID == _current?.UID);
             _loading = false;
         }
 
