@@ -77,12 +77,12 @@ namespace IMS.Tests
                     Find<Button>(dialog).PerformClick();
                     return DialogResult.None;
                 };
-                using (var w = new DialogWatcher { Answer = verify(true) })
+                using (new DialogWatcher { Answer = verify(true) })
                     Field<Button>(form, "flatButton1").PerformClick();
                 Assert.Equal(new[] { "First", "Second" }, offered);
                 Assert.Equal(true, Db.Scalar("SELECT verified FROM tasks WHERE uid = @p0", first));
 
-                using (var w = new DialogWatcher { Answer = verify(false) })
+                using (new DialogWatcher { Answer = verify(false) })
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(Field<Control>(form, "hyperlinkLabelControl1"), new object[] { EventArgs.Empty });
                 Assert.Equal(new[] { "Second" }, offered);
